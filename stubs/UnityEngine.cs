@@ -89,12 +89,7 @@ namespace UnityEngine
             bool received = false;
             if (activeInHierarchy)
                 foreach (var script in components.OfType<MonoBehaviour>().ToList())
-                {
-                    var m = script.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                    if (m == null) continue;
-                    m.Invoke(script, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { value }, null);
-                    received = true;
-                }
+                    received |= Host.Call(script, methodName, value);
             return received;
         }
 
@@ -498,9 +493,13 @@ namespace UnityEngine
             foreach (var script in Scripts().Where(s => s.started)) Call(script, message);
         }
 
-        static void Call(MonoBehaviour script, string message) =>
-            script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                ?.Invoke(script, BindingFlags.DoNotWrapExceptions, null, null, null);
+        /// <summary>Calls the script's method of that name, if it has one, with the value if it takes one.</summary>
+        internal static bool Call(MonoBehaviour script, string message, object value = null)
+        {
+            var m = script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            m?.Invoke(script, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { value }, null);
+            return m != null;
+        }
     }
 }
 
