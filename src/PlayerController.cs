@@ -172,7 +172,7 @@ public class PlayerController : MonoBehaviour
                     Camera.main.backgroundColor = new Color32(255, 125, 93, 255);
                     PlayerMaterial.material = Materials[7];
                     PlayerTrail.material = Materials[15];
-                    PlayerPrefs.SetString("Particles", "Blue");
+                    PlayerPrefs.SetString("Particles", "Red");
                 }
             }
         }

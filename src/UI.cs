@@ -62,6 +62,7 @@ public class UI : MonoBehaviour
 	    if(PlayerPrefs.GetInt ("Sound", 1) == 0) {
 			SoundButtonOn.SetActive (false);
 			SoundButtonMute.SetActive (true);
+			AudioListener.volume = 0;
 		}
 
 
@@ -181,10 +182,12 @@ public class UI : MonoBehaviour
 		if (PlayerPrefs.GetInt ("BlueBackground", 0) == 1) {
 			Lock.SetActive (false);
 			Lock3.SetActive (false);
-		} else if (PlayerPrefs.GetInt ("YellowBackground", 0) == 1) {
+		}
+		if (PlayerPrefs.GetInt ("YellowBackground", 0) == 1) {
 			Lock1.SetActive (false);
 			Lock4.SetActive (false);
-		} else if (PlayerPrefs.GetInt ("GreenBackground", 0) == 1) {
+		}
+		if (PlayerPrefs.GetInt ("GreenBackground", 0) == 1) {
 			Lock2.SetActive (false);
 			Lock5.SetActive (false);
 		}
@@ -395,6 +398,12 @@ public class UI : MonoBehaviour
 		ColorMenuButton.interactable = true;
 		Levels.SetActive (false);
 		Endless.SetActive(true);
+		if (PlayerPrefs.GetInt ("Skin") == 2)
+			WhiteSkin ();
+		if (PlayerPrefs.GetInt ("Skin") == 3)
+			PurpleSkin ();
+		if (PlayerPrefs.GetInt ("Skin") == 4)
+			BlueSkin ();
 
 		if (PlayerPrefs.GetInt ("Background", 1) == 1) {
 			Background = Pink;

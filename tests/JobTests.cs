@@ -18,6 +18,7 @@ public class JobTests : SceneTest
         Type("RestartButton");
         Assert.True(Find("SoundButtonMute").activeSelf);
         Assert.False(Find("SoundButtonOn").activeSelf);
+        Assert.Equal(0f, AudioListener.volume);
         Assert.True(Get<Camera>("Camera").backgroundColor == Menu.Blue);
         Assert.False(Get<Button>("BlueB").interactable);
         Assert.Same(Menu.Materials[2], Get<MeshRenderer>("Player").material);
@@ -180,7 +181,7 @@ public class JobTests : SceneTest
             new Color32(104, 156, 195, 255), new Color32(234, 190, 68, 255), new Color32(173, 200, 99, 255), new Color32(200, 40, 40, 255),
             new Color32(124, 72, 135, 255), new Color32(88, 108, 125, 255), new Color32(95, 191, 195, 255), new Color32(255, 125, 93, 255),
         };
-        string[] effects = { "White", "Purple", "Blue", "Black", "Orange", "DarkBlue", "DarkPurple", "Blue" };
+        string[] effects = { "White", "Purple", "Blue", "Black", "Orange", "DarkBlue", "DarkPurple", "Red" };
         int[] banners = { 1, 2, 3, 4, 5, 5, 6, 7 };
         var controller = Get<PlayerController>("Player");
         Type("LevelsButton", "PlayButton");

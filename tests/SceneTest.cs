@@ -16,6 +16,7 @@ public abstract class SceneTest
         Console.SetOut(screen);
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1f;
+        AudioListener.volume = 1f;
         Host.Scene0 = Example.Build;
         Application.LoadLevel(0);
         Host.Frame(0.02f);
