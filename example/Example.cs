@@ -38,11 +38,17 @@ public static class Example
 
     public static void Main()
     {
+        Start();
+        for (string line; (line = Console.ReadLine()) != null;)
+            Type(line);
+    }
+
+    /// <summary>The Unity player's start: scene 0 registered, loaded and run for its first frame.</summary>
+    public static void Start()
+    {
         Host.Scene0 = Build;
         Application.LoadLevel(0);
         Host.Frame(FrameTime);
-        for (string line; (line = Console.ReadLine()) != null;)
-            Type(line);
     }
 
     /// <summary>Scene 0: every script on its object, every field the scripts read set.</summary>

@@ -17,9 +17,7 @@ public abstract class SceneTest
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1f;
         AudioListener.volume = 1f;
-        Host.Scene0 = Example.Build;
-        Application.LoadLevel(0);
-        Host.Frame(0.02f);
+        Example.Start();
     }
 
     /// <summary>Types the player's lines into the example and returns what the screen printed.</summary>
