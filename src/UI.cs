@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
-using Stores;
 
 public class UI : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (namespace UnityEngine): not Unity, only the members that the game's
 // scripts call, written from those calls. What a player would see or hear prints one line as it
 // happens; Host is the stand-in's own part of the Unity player, which runs the scene's frames.
-// Also the namespaces UnityEngine.Advertisements and Stores, which UI.cs imports and uses nothing of.
+// Also the namespace UnityEngine.Advertisements, which UI.cs imports and uses nothing of.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -504,5 +504,3 @@ namespace UnityEngine
 }
 
 namespace UnityEngine.Advertisements { }
-
-namespace Stores { }
