@@ -3,13 +3,13 @@ using UnityEngine.Monetization;
 
 public class AdsController : MonoBehaviour
 {
-    string storeID = "YOUR_UNITY_ADS_GAME_ID";
+    string gameID = "YOUR_UNITY_ADS_GAME_ID";
     string videoAd = "video";
     int i;
 
     void Start()
     {
-        Monetization.Initialize(storeID, false);
+        Monetization.Initialize(gameID, false);
     }
 
     void Update()
