@@ -61,8 +61,8 @@ public class PlatformDead : MonoBehaviour
             Vector3 spawn = new Vector3(0f, CountPlatform, 0f);
             StartCoroutine(PlatformPackDeadCoroutine());
             // Integer Random.Range excludes the upper bound, so only Platforms[1] or [2] spawn.
-            GameObject s = Instantiate(Platforms[Random.Range(1, 3)], spawn, RotationY);
-            s.transform.SetParent(SceneTransform);
+            GameObject pack = Instantiate(Platforms[Random.Range(1, 3)], spawn, RotationY);
+            pack.transform.SetParent(SceneTransform);
             PlatfromAnimator.SetBool("Dead", true);
             i++;
         }

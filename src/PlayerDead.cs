@@ -23,7 +23,7 @@ public class PlayerDead : MonoBehaviour
     /// Static, so the count survives scene reloads but starts from zero when the app starts,
     /// overwriting the stored "Ads" value.
     /// </summary>
-    static int i = 0;
+    static int Deaths = 0;
     public MeshRenderer PlayerColor;
     public GameObject[] Particles;
 
@@ -90,9 +90,9 @@ public class PlayerDead : MonoBehaviour
                 HiScoreGO2.SetActive(true);
                 HiScore2.SetBool("Dead", true);
             }
-            i++;
+            Deaths++;
             // AdsController shows an ad when this reaches a multiple of five.
-            PlayerPrefs.SetInt("Ads", i);
+            PlayerPrefs.SetInt("Ads", Deaths);
         }
     }
 }
