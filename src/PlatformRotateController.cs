@@ -4,14 +4,14 @@ public class PlatformRotateController : MonoBehaviour
 {
     public GameObject Scene;
     public GameObject Windzone;
-    bool Condition;
+    bool Landed;
     public float MoveSpeed;
     Vector3 RotationY = new Vector3(0f, -45f, 0f);
     Vector3 TranslateY = new Vector3(0f, -1f, 0f);
 
     void Update()
     {
-        if (Condition == true)
+        if (Landed == true)
         {
             Windzone.SetActive(true);
             Scene.transform.Rotate(RotationY * (Time.deltaTime * MoveSpeed));
@@ -19,10 +19,10 @@ public class PlatformRotateController : MonoBehaviour
         }
     }
     /// <summary>
-    /// Any collision starts the spin and descent for good; nothing here resets Condition.
+    /// Any collision starts the spin and descent for good; nothing here resets Landed.
     /// </summary>
     void OnCollisionEnter(Collision Player)
     {
-        Condition = true;
+        Landed = true;
     }
 }

@@ -22,7 +22,7 @@ public class PlayerController : MonoBehaviour
     public AudioClip LevelUpAudio;
     
     public float speed;
-    bool Condition;
+    bool Landed;
     
     public TextMeshProUGUI text;
     public TextMeshProUGUI text2;
@@ -33,11 +33,11 @@ public class PlayerController : MonoBehaviour
     public TrailRenderer PlayerTrail;
     public Material[] Materials;
     /// <summary>
-    /// Touch steering works only after the first platform hit sets Condition.
+    /// Touch steering works only after the first platform hit sets Landed.
     /// </summary>
     void FixedUpdate()
     {
-        if (Condition == true)
+        if (Landed == true)
         {
             if (Input.touchCount > 0)
             {
@@ -54,11 +54,11 @@ public class PlayerController : MonoBehaviour
     /// Each platform hit scores 10 in the active mode only; endless and levels mode keep separate
     /// scores.
     /// </summary>
-    private void OnCollisionEnter(Collision Player)
+    private void OnCollisionEnter(Collision collision)
     {
-        if (Player.gameObject.tag == "Platform")
+        if (collision.gameObject.tag == "Platform")
         {
-            Condition = true;
+            Landed = true;
             if (PlayerPrefs.GetInt("LevelsMode", 0) == 0)
             {
                 textint += 10;
